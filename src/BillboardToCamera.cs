@@ -1,0 +1,18 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class BillboardToCamera : MonoBehaviour
+{
+    /// <summary>
+    /// The forward axis is turned toward the main camera's position every frame.
+    /// </summary>
+    public virtual void Update()
+    {
+        ((Component)this).transform.LookAt(((Component)Camera.main).transform.position);
+    }
+    public virtual void Main()
+    {
+    }
+}

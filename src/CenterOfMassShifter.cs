@@ -1,0 +1,19 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+[Serializable]
+public class CenterOfMassShifter : MonoBehaviour
+{
+    public Transform center_Of_Mass;
+    public virtual void Update()
+    {
+        // Objects without a rigidbody are skipped.
+        if (!((bool)((Component)transform).rigidbody))
+            return;
+        ((Component)transform).rigidbody.centerOfMass = center_Of_Mass.localPosition;
+    }
+    public virtual void Main()
+    {
+    }
+}
