@@ -124,7 +124,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Console.WriteLine(e.InnerException);
+				Console.WriteLine(e.InnerException.GetType().Name + " in " + behaviour.GetType().Name + "." + name + ": " + e.InnerException.Message);
 			}
 			return true;
 		}

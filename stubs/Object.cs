@@ -257,7 +257,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine(e);
+				Console.WriteLine(e.GetType().Name + " in a coroutine of " + owner.GetType().Name + ": " + e.Message);
 				done = true;
 			}
 			if (routine.Current is WaitForSeconds wait)
