@@ -36,6 +36,7 @@ public static class Scenes
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
+		camera.AddComponent<ScreenFader>();
 		return camera;
 	}
 
@@ -115,6 +116,7 @@ public static class Scenes
 	static void RunScene()
 	{
 		GameObject gui = Make("GUI");
+		gui.AddComponent<ScreenFader>();
 		LevelController level = gui.AddComponent<LevelController>();
 		level.text = gui.AddComponent<GUIText>();
 		level.gauge = Make("Gauge", gui.transform).transform;

@@ -67,6 +67,7 @@ public class JerboaController : MonoBehaviour
 	
 	public virtual void Start()
 	{
+		jerboaSystem.UpdateStats();
 		exclam.SetActiveRecursively(false);
 		
 		rotationSpeed = jerboaSystem.turning;

@@ -71,12 +71,13 @@ public class LevelController : MonoBehaviour
         }
         else
         {
-            // done makes the music swap happen once. fadeOut and zoomIn are still sent on every
-            // step.
+            // done makes the music swap and the end panel's fade-in happen once. fadeOut and zoomIn
+            // are still sent on every step.
             if (!done)
             {
                 bgm.Stop();
                 defeat.Play();
+                StartCoroutine_Auto(ContinueButtonFade());
                 done = true;
             }
             ((Component)Camera.main).SendMessage("fadeOut");

@@ -69,6 +69,7 @@ public class PlayerController : MonoBehaviour
 	private float speed = jerboaSystem.speed;
 	public virtual void Start()
 	{
+		jerboaSystem.UpdateStats();
 		exclam.SetActiveRecursively(false);
 		rotationSpeed = jerboaSystem.turning;
 		speed = jerboaSystem.speed;
