@@ -7,11 +7,14 @@ using Xunit;
 // The game keeps its state in statics and in one PlayerPrefs file, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from level 0 in every skill, no exp, a full gauge and its own empty save.
+// Each test starts from level 0 in every skill, no exp, a full gauge and its own empty save, and
+// plays the example's scenes as the example does.
 public abstract class GameTest : IDisposable
 {
-	protected static readonly string[] keys = { "feeding", "duration", "resistance", "damage", "turning", "speed", "bonus", "range", "tailsize", "skins" };
+	protected static readonly string[] keys = Scenes.keys;
 	protected readonly string save = Path.GetTempFileName();
+
+	static GameTest() => Scenes.Register();
 
 	protected GameTest()
 	{
@@ -19,6 +22,8 @@ public abstract class GameTest : IDisposable
 		ResetProgress();
 		Input.held.Clear();
 	}
+
+	public void Dispose() => File.Delete(save);
 
 	protected static void ResetProgress()
 	{
@@ -31,5 +36,29 @@ public abstract class GameTest : IDisposable
 		jerboaSystem.UpdateStats();
 	}
 
-	public void Dispose() => File.Delete(save);
+	// Builds the scene and runs its first frame.
+	protected static void Load(string scene)
+	{
+		Engine.Load(scene);
+		Engine.Frame();
+	}
+
+	protected static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+			Engine.Frame();
+	}
+
+	// Clicks the button of that label that the last frame drew, in the next frame.
+	protected static void Click(string label)
+	{
+		Rect button = GUI.drawn.Find(drawn => drawn.label == label).rect;
+		GUI.click = new Vector2(button.x + 1, button.y + 1);
+		Engine.Frame();
+	}
+
+	protected static bool Drawn(string label) => GUI.drawn.Exists(drawn => drawn.label == label);
+	protected static float Alpha(string label) => GUI.drawn.Find(drawn => drawn.label == label).alpha;
+	protected static string Scene => Application.loadedLevelName;
+	protected static T Get<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
 }

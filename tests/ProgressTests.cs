@@ -11,7 +11,6 @@ public class ProgressTests : GameTest
 			jerboaSystem.IncreaseData(key);
 		jerboaSystem.IncreaseData("speed");
 		jerboaSystem.IncreaseData("unknown");
-		Assert.Equal(2, jerboaSystem.GetData("speed"));
 		Assert.All(keys, key => Assert.Equal(key == "speed" ? 2 : 1, jerboaSystem.GetData(key)));
 		Assert.Equal(0, jerboaSystem.GetData("unknown"));
 		Assert.Equal(24, jerboaSystem.speed, 3);
@@ -25,33 +24,34 @@ public class ProgressTests : GameTest
 		Assert.Equal(300, jerboaSystem.timeBonus, 3);
 	}
 
+	// Job 2: the shop's SkillSaver writes exp and the levels; the menu's SkillLoader reads them.
 	[Fact]
-	public void TheSaverWritesExpAndEveryLevelThatTheLoaderReadsBackFromTheFile()
+	public void Job2_TheShopSavesExpAndEveryLevelThatTheMenuLoadsBackFromTheFile()
 	{
 		jerboaSystem.pontuation = 1234;
 		for (int i = 0; i < keys.Length; i++)
 			for (int level = 0; level <= i % 5; level++)
 				jerboaSystem.IncreaseData(keys[i]);
-		new GameObject("Saver").AddComponent<SkillSaver>().Start();
+		Load("Shop Menu");
 
 		ResetProgress();
 		PlayerPrefs.UseFile(save);
-		new GameObject("Loader").AddComponent<SkillLoader>().Start();
+		Load("Main Menu");
 		Assert.Equal(1234, jerboaSystem.pontuation);
 		for (int i = 0; i < keys.Length; i++)
 			Assert.Equal(i % 5 + 1, jerboaSystem.GetData(keys[i]));
 	}
 
 	[Fact]
-	public void TheLoaderHalvesTheEightSkillLevelsOnlyWhenAStoredOneIsAboveFive()
+	public void Job2_TheLoaderHalvesTheEightSkillLevelsOnlyWhenAStoredOneIsAboveFive()
 	{
 		File.WriteAllLines(save, new[] { "exp=10", "feeding=5", "speed=4", "tailsize=9", "skins=8" });
 		PlayerPrefs.UseFile(save);
-		new GameObject("Loader").AddComponent<SkillLoader>().Start();
+		Load("Main Menu");
 		Assert.Equal(new[] { 5, 4, 9, 8 }, new[] { jerboaSystem.feedingEfficiencyLv, jerboaSystem.speedLv, jerboaSystem.tailSizeLv, jerboaSystem.skinsLv });
 
 		PlayerPrefs.SetInt("range", 6);
-		new GameObject("Loader").AddComponent<SkillLoader>().Start();
+		Load("Main Menu");
 		Assert.Equal(new[] { 2, 2, 3, 9, 8 }, new[] { jerboaSystem.feedingEfficiencyLv, jerboaSystem.speedLv, jerboaSystem.eatingRangeLv, jerboaSystem.tailSizeLv, jerboaSystem.skinsLv });
 		Assert.Equal(10, jerboaSystem.pontuation);
 	}
