@@ -91,15 +91,16 @@ public static class Scenes
 			GameObject button = Make(keys[i], null, i * 4 - 18, 0, 0);
 			button.AddComponent<AudioSource>();
 			GameObject level = Make("Value Text", button.transform, 0, 1, 0), cost = Make("ExpCost", button.transform, 0, -1, 0);
+			Texture normal = new Texture { name = keys[i] }, inactive = new Texture { name = keys[i] + " (can't afford)" }, maxed = new Texture { name = keys[i] + " (maxed)" };
 			if (keys[i] == "range")
 			{
 				// The one GUITexture variant of the button.
 				button.AddComponent<GUITexture>();
 				level.AddComponent<GUIText>();
 				cost.AddComponent<GUIText>();
-				GUITextureButton flat = button.AddComponent<GUITextureButton>();
-				(flat.normalTexture, flat.inactiveTexture, flat.maxedTexture) = (new Texture { name = "range" }, new Texture { name = "range (can't afford)" }, new Texture { name = "range (maxed)" });
-				(flat.expCost, flat.data, flat.descriptionText, flat.description) = (100, keys[i], "Eating range", description);
+				GUITextureButton textureButton = button.AddComponent<GUITextureButton>();
+				(textureButton.normalTexture, textureButton.inactiveTexture, textureButton.maxedTexture) = (normal, inactive, maxed);
+				(textureButton.expCost, textureButton.data, textureButton.descriptionText, textureButton.description) = (100, keys[i], "Eating range", description);
 				continue;
 			}
 			button.transform.localScale = Vector3.one * 3;
@@ -107,7 +108,7 @@ public static class Scenes
 			level.AddComponent<TextMesh>();
 			cost.AddComponent<TextMesh>();
 			UpgradeButton upgrade = button.AddComponent<UpgradeButton>();
-			(upgrade.normalTexture, upgrade.inactiveTexture, upgrade.maxedTexture) = (new Texture { name = keys[i] }, new Texture { name = keys[i] + " (can't afford)" }, new Texture { name = keys[i] + " (maxed)" });
+			(upgrade.normalTexture, upgrade.inactiveTexture, upgrade.maxedTexture) = (normal, inactive, maxed);
 			(upgrade.expCost, upgrade.data, upgrade.descriptionText, upgrade.description) = (keys[i] == "skins" ? 500 : 100, keys[i], "Upgrade " + keys[i], description);
 			upgrade.skins = keys[i] == "skins";
 		}
