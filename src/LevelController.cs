@@ -47,8 +47,8 @@ public class LevelController : MonoBehaviour
             jerboaSystem.pontuation = (int)((int)(jerboaSystem.pontuation + Mathf.Ceil(jerboaSystem.timeBonus * Time.deltaTime)));
             int expScore = jerboaSystem.pontuation;
             text.text = RuntimeServices.op_Addition("Exp.", expScore.ToString());
-            // A higher drain also makes the gauge wobble faster. inTimer wraps to 0 once it
-            // reaches 360.
+            // A higher drain also makes the gauge wobble faster. inTimer counts degrees and
+            // wraps to 0 once it reaches 360.
             inTimer = inTimer + waveSpeed * (6 + jerboaSystem.energyEfficiency);
             if (inTimer >= 360)
                 inTimer = 0;
@@ -57,11 +57,11 @@ public class LevelController : MonoBehaviour
             jerboaSystem.gaugeFill = Mathf.Clamp(jerboaSystem.gaugeFill, 0, 100);
             // The wobble amplitude scales with the fill. At fill 50 with waveSize 0.05, the x
             // scale is 0.5 ± 0.025.
-            float ScaleX = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Sin(inTimer) * waveSize * jerboaSystem.gaugeFill / 100);
+            float ScaleX = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Sin(inTimer * Mathf.Deg2Rad) * waveSize * jerboaSystem.gaugeFill / 100);
             Vector3 gaugeScale = gauge.localScale;
             gaugeScale.x = ScaleX;
             gauge.localScale = gaugeScale;
-            float ScaleZ = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Cos(inTimer) * waveSize * jerboaSystem.gaugeFill / 100);
+            float ScaleZ = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Cos(inTimer * Mathf.Deg2Rad) * waveSize * jerboaSystem.gaugeFill / 100);
             gaugeScale = gauge.localScale;
             gaugeScale.z = ScaleZ;
             gauge.localScale = gaugeScale;

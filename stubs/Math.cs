@@ -106,6 +106,7 @@ namespace UnityEngine
 		public static float Max(float a, float b) => Math.Max(a, b);
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
+		public const float Deg2Rad = (float)(Math.PI / 180);
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;

@@ -71,7 +71,9 @@ public class RunTests : GameTest
 		Assert.Equal(60, jerboaSystem.pontuation);
 		Assert.Equal("Exp.60", Get<GUIText>("GUI").text);
 		Assert.Equal(99.5f, jerboaSystem.gaugeFill, 3);
-		Assert.Equal(0.995f + Mathf.Sin(30.25f) * 0.05f * 0.995f, Get<Transform>("GUI/Gauge").localScale.x, 3);
+		jerboaSystem.gaugeFill = 50;
+		Frames(1);
+		Assert.Equal(0.4995f + Mathf.Sin(33.275f * Mathf.Deg2Rad) * 0.05f * 0.4995f, Get<Transform>("GUI/Gauge").localScale.x, 3);
 
 		jerboaSystem.gaugeFill = 120;
 		Frames(1);
