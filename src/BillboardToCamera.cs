@@ -10,7 +10,7 @@ public class BillboardToCamera : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        ((Component)this).transform.LookAt(((Component)Camera.main).transform.position);
+        transform.LookAt(Camera.main.transform.position);
     }
     public virtual void Main()
     {

@@ -9,9 +9,9 @@ public class CenterOfMassShifter : MonoBehaviour
     public virtual void Update()
     {
         // Objects without a rigidbody are skipped.
-        if (!((bool)((Component)transform).rigidbody))
+        if (!transform.rigidbody)
             return;
-        ((Component)transform).rigidbody.centerOfMass = center_Of_Mass.localPosition;
+        transform.rigidbody.centerOfMass = center_Of_Mass.localPosition;
     }
     public virtual void Main()
     {

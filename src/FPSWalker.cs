@@ -36,7 +36,7 @@ public class FPSWalker : MonoBehaviour
         }
         // Gravity accumulates every step. With 20 and a 0.02 s step, y drops by 0.4 per step.
         moveDirection.y = moveDirection.y - gravity * Time.deltaTime;
-        CharacterController controller = (CharacterController)((Component)this).GetComponent(typeof(CharacterController));
+        CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
         CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
         grounded = (flags & CollisionFlags.CollidedBelow) != 0;
     }

@@ -58,9 +58,9 @@ public class GUITextureButton : MonoBehaviour
         if (jerboaSystem.pontuation >= currentCost && jerboaSystem.GetData(data) < 5)
         {
             // The float cost is truncated to int after subtracting.
-            jerboaSystem.pontuation = (int)((int)(jerboaSystem.pontuation - currentCost));
+            jerboaSystem.pontuation = (int)(jerboaSystem.pontuation - currentCost);
             jerboaSystem.IncreaseData(data);
-            ((Component)this).gameObject.audio.Play();
+            gameObject.audio.Play();
             // The new level and the remaining exp are saved immediately under the data key and
             // "exp".
             PlayerPrefs.SetInt(data, jerboaSystem.GetData(data));
@@ -88,8 +88,8 @@ public class GUITextureButton : MonoBehaviour
     /// </summary>
     public virtual void Main()
     {
-        lv = (GUIText)((Component)((Component)((Component)this).transform.Find("Value Text")).gameObject.GetComponent(typeof(GUIText)));
-        cost = (GUIText)((Component)((Component)((Component)this).transform.Find("ExpCost")).gameObject.GetComponent(typeof(GUIText)));
-        myGUITexture = (GUITexture)((Component)this).GetComponent(typeof(GUITexture));
+        lv = (GUIText)transform.Find("Value Text").gameObject.GetComponent(typeof(GUIText));
+        cost = (GUIText)transform.Find("ExpCost").gameObject.GetComponent(typeof(GUIText));
+        myGUITexture = (GUITexture)GetComponent(typeof(GUITexture));
     }
 }

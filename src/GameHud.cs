@@ -36,18 +36,18 @@ public class GameHud : MonoBehaviour
         {
             // The LevelLoadTimer component on the main camera is called by name with a 3 s delay,
             // while fadeOut plays.
-            UnityRuntimeServices.Invoke(((Component)Camera.main).GetComponent("LevelLoadTimer"), "LoadLevel", new object[] { okButtonLevel, 3f }, typeof(MonoBehaviour));
-            ((Component)Camera.main).SendMessage("fadeOut");
+            UnityRuntimeServices.Invoke(Camera.main.GetComponent("LevelLoadTimer"), "LoadLevel", new object[] { okButtonLevel, 3f }, typeof(MonoBehaviour));
+            Camera.main.SendMessage("fadeOut");
         }
         if (GUI.Button(new Rect(Screen.width - 128 - 128 - 5, Screen.height - 32, 128, 32), "Menu"))
         {
-            UnityRuntimeServices.Invoke(((Component)Camera.main).GetComponent("LevelLoadTimer"), "LoadLevel", new object[] { "Main Menu", 3f }, typeof(MonoBehaviour));
-            ((Component)Camera.main).SendMessage("fadeOut");
+            UnityRuntimeServices.Invoke(Camera.main.GetComponent("LevelLoadTimer"), "LoadLevel", new object[] { "Main Menu", 3f }, typeof(MonoBehaviour));
+            Camera.main.SendMessage("fadeOut");
         }
         if (help && GUI.Button(new Rect(Screen.width - 128 - 128 - 5 - 128 - 5, Screen.height - 32, 128, 32), "Help"))
         {
-            UnityRuntimeServices.Invoke(((Component)Camera.main).GetComponent("LevelLoadTimer"), "LoadLevel", new object[] { "Help scene", 3f }, typeof(MonoBehaviour));
-            ((Component)Camera.main).SendMessage("fadeOut");
+            UnityRuntimeServices.Invoke(Camera.main.GetComponent("LevelLoadTimer"), "LoadLevel", new object[] { "Help scene", 3f }, typeof(MonoBehaviour));
+            Camera.main.SendMessage("fadeOut");
         }
     }
     public virtual void Main()

@@ -44,9 +44,8 @@ public class LevelController : MonoBehaviour
         {
             // Ceil grants at least 1 exp per physics step whenever the bonus is positive. A bonus
             // of 10 with a 0.02 s step gives 0.2, which rounds up to 1.
-            jerboaSystem.pontuation = (int)((int)(jerboaSystem.pontuation + Mathf.Ceil(jerboaSystem.timeBonus * Time.deltaTime)));
-            int expScore = jerboaSystem.pontuation;
-            text.text = RuntimeServices.op_Addition("Exp.", expScore.ToString());
+            jerboaSystem.pontuation = (int)(jerboaSystem.pontuation + Mathf.Ceil(jerboaSystem.timeBonus * Time.deltaTime));
+            text.text = RuntimeServices.op_Addition("Exp.", jerboaSystem.pontuation.ToString());
             // A higher drain also makes the gauge wobble faster. inTimer counts degrees and
             // wraps to 0 once it reaches 360.
             inTimer = inTimer + waveSpeed * (6 + jerboaSystem.energyEfficiency);
@@ -57,13 +56,11 @@ public class LevelController : MonoBehaviour
             jerboaSystem.gaugeFill = Mathf.Clamp(jerboaSystem.gaugeFill, 0, 100);
             // The wobble amplitude scales with the fill. At fill 50 with waveSize 0.05, the x
             // scale is 0.5 ± 0.025.
-            float ScaleX = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Sin(inTimer * Mathf.Deg2Rad) * waveSize * jerboaSystem.gaugeFill / 100);
             Vector3 gaugeScale = gauge.localScale;
-            gaugeScale.x = ScaleX;
+            gaugeScale.x = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Sin(inTimer * Mathf.Deg2Rad) * waveSize * jerboaSystem.gaugeFill / 100);
             gauge.localScale = gaugeScale;
-            float ScaleZ = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Cos(inTimer * Mathf.Deg2Rad) * waveSize * jerboaSystem.gaugeFill / 100);
             gaugeScale = gauge.localScale;
-            gaugeScale.z = ScaleZ;
+            gaugeScale.z = Mathf.Clamp01(jerboaSystem.gaugeFill / 100 + Mathf.Cos(inTimer * Mathf.Deg2Rad) * waveSize * jerboaSystem.gaugeFill / 100);
             gauge.localScale = gaugeScale;
             // Reaching 0 ends the run. After that, the else branch runs on every step.
             if (jerboaSystem.gaugeFill <= 0)
@@ -80,8 +77,8 @@ public class LevelController : MonoBehaviour
                 StartCoroutine_Auto(ContinueButtonFade());
                 done = true;
             }
-            ((Component)Camera.main).SendMessage("fadeOut");
-            ((Component)Camera.main).SendMessage("zoomIn");
+            Camera.main.SendMessage("fadeOut");
+            Camera.main.SendMessage("zoomIn");
         }
     }
     public virtual IEnumerator ContinueButtonFade()

@@ -127,11 +127,11 @@ public class PlayerController : MonoBehaviour
 		
 			transform.Rotate(rotVel);
 			
-			CharacterController  controller  = ((CharacterController)(GetComponent(typeof(CharacterController))) );
+			CharacterController  controller  = (CharacterController)GetComponent(typeof(CharacterController));
 			CollisionFlags  flags  = controller.Move(moveDirection*Time.deltaTime);
 			// Grounded is only known after Move, so the next step uses this step's collision
 			// result.
-			grounded = (((int)(flags)) & ((int)(CollisionFlags.CollidedBelow))) != 0;
+			grounded = (flags & CollisionFlags.CollidedBelow) != 0;
 			
 		}else 
 		{

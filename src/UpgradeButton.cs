@@ -92,11 +92,11 @@ public class UpgradeButton : MonoBehaviour
             if (jerboaSystem.pontuation >= currentCost && jerboaSystem.GetData(data) < maxLv && oktopress)
             {
                 oktopress = false;
-                ((Component)transform).transform.localScale = mouseDown * Vector3.one;
+                transform.localScale = mouseDown * Vector3.one;
                 // currentCost is a float, so it is truncated back to int after subtracting.
-                jerboaSystem.pontuation = (int)((int)(jerboaSystem.pontuation - currentCost));
+                jerboaSystem.pontuation = (int)(jerboaSystem.pontuation - currentCost);
                 jerboaSystem.IncreaseData(data);
-                ((Component)this).gameObject.audio.Play();
+                gameObject.audio.Play();
                 // A purchase is saved immediately, so it persists even if SkillSaver never runs.
                 PlayerPrefs.SetInt(data, jerboaSystem.GetData(data));
                 PlayerPrefs.SetInt("exp", jerboaSystem.pontuation);
@@ -105,10 +105,10 @@ public class UpgradeButton : MonoBehaviour
         else if (jerboaSystem.pontuation >= currentCost && oktopress)
         {
             oktopress = false;
-            ((Component)transform).transform.localScale = mouseDown * Vector3.one;
-            jerboaSystem.pontuation = (int)((int)(jerboaSystem.pontuation - currentCost));
+            transform.localScale = mouseDown * Vector3.one;
+            jerboaSystem.pontuation = (int)(jerboaSystem.pontuation - currentCost);
             jerboaSystem.IncreaseData(data);
-            ((Component)this).gameObject.audio.Play();
+            gameObject.audio.Play();
             PlayerPrefs.SetInt(data, jerboaSystem.GetData(data));
             PlayerPrefs.SetInt("exp", jerboaSystem.pontuation);
         }
@@ -121,7 +121,7 @@ public class UpgradeButton : MonoBehaviour
     {
         // Hover enlargement is suppressed while the button shows its pressed scale.
         if (oktopress)
-            ((Component)transform).transform.localScale = onMouseSize * Vector3.one;
+            transform.localScale = onMouseSize * Vector3.one;
         if (!skins)
         {
             if (jerboaSystem.GetData(data) < maxLv)
@@ -142,7 +142,7 @@ public class UpgradeButton : MonoBehaviour
     public virtual void OnMouseExit()
     {
         isOver = false;
-        ((Component)transform).transform.localScale = offMouseSize * Vector3.one;
+        transform.localScale = offMouseSize * Vector3.one;
         description.text = "Move mouse over the icons for description.";
     }
     /// <summary>
@@ -151,8 +151,8 @@ public class UpgradeButton : MonoBehaviour
     /// </summary>
     public virtual void Main()
     {
-        lv = (TextMesh)((Component)((Component)((Component)this).transform.Find("Value Text")).gameObject.GetComponent(typeof(TextMesh)));
-        cost = (TextMesh)((Component)((Component)((Component)this).transform.Find("ExpCost")).gameObject.GetComponent(typeof(TextMesh)));
-        myGUITexture = (Material)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(((Component)this).GetComponent(typeof(Renderer)), "material"), typeof(Material));
+        lv = (TextMesh)transform.Find("Value Text").gameObject.GetComponent(typeof(TextMesh));
+        cost = (TextMesh)transform.Find("ExpCost").gameObject.GetComponent(typeof(TextMesh));
+        myGUITexture = (Material)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(GetComponent(typeof(Renderer)), "material"), typeof(Material));
     }
 }
