@@ -173,8 +173,8 @@ public class MainMenu : MonoBehaviour
 		Application.LoadLevel(index);
 	}
 	
-	public virtual void LoadLevel(string index)
+	public virtual void LoadLevel(string name)
 	{
-		Application.LoadLevel(index);
+		Application.LoadLevel(name);
 	}
 }

@@ -23,7 +23,7 @@ public class UpgradeButton : MonoBehaviour
     public int maxLv;
     public bool skins;
     private int state;
-    private Material myGUITexture;
+    private Material myMaterial;
     private TextMesh lv;
     private TextMesh cost;
     private float currentCost;
@@ -48,18 +48,18 @@ public class UpgradeButton : MonoBehaviour
             {
                 if (jerboaSystem.pontuation < currentCost)
                 {
-                    myGUITexture.mainTexture = inactiveTexture;
+                    myMaterial.mainTexture = inactiveTexture;
                     cost.text = currentCost.ToString();
                 }
                 else
                 {
-                    myGUITexture.mainTexture = normalTexture;
+                    myMaterial.mainTexture = normalTexture;
                     cost.text = currentCost.ToString();
                 }
             }
             else
             {
-                myGUITexture.mainTexture = maxedTexture;
+                myMaterial.mainTexture = maxedTexture;
                 cost.text = "Maxed!";
             }
             // The cost is refreshed after it is displayed, so the shown cost trails a level change
@@ -71,12 +71,12 @@ public class UpgradeButton : MonoBehaviour
         {
             if (jerboaSystem.pontuation < currentCost)
             {
-                myGUITexture.mainTexture = inactiveTexture;
+                myMaterial.mainTexture = inactiveTexture;
                 cost.text = currentCost.ToString();
             }
             else
             {
-                myGUITexture.mainTexture = normalTexture;
+                myMaterial.mainTexture = normalTexture;
                 cost.text = currentCost.ToString();
             }
             // Skins always cost expCost, whatever their level.
@@ -153,6 +153,6 @@ public class UpgradeButton : MonoBehaviour
     {
         lv = (TextMesh)transform.Find("Value Text").gameObject.GetComponent(typeof(TextMesh));
         cost = (TextMesh)transform.Find("ExpCost").gameObject.GetComponent(typeof(TextMesh));
-        myGUITexture = (Material)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(GetComponent(typeof(Renderer)), "material"), typeof(Material));
+        myMaterial = (Material)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(GetComponent(typeof(Renderer)), "material"), typeof(Material));
     }
 }
