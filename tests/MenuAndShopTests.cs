@@ -14,7 +14,7 @@ public class MenuAndShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job1_NewGameWorksOnlyOnceTheMenuHasFadedInThenWipesTheSaveAndLoadsTheHelpScene()
+	public void NewGameWorksOnlyOnceTheMenuHasFadedInThenWipesTheSaveAndLoadsTheHelpScene()
 	{
 		PlayerPrefs.SetInt("exp", 500);
 		PlayerPrefs.SetInt("speed", 3);
@@ -37,7 +37,7 @@ public class MenuAndShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job1_ContinueIsShownOnlyWithASaveAndLoadsTheShop()
+	public void ContinueIsShownOnlyWithASaveAndLoadsTheShop()
 	{
 		Load("Main Menu");
 		Frames(60);
@@ -51,9 +51,9 @@ public class MenuAndShopTests : GameTest
 		Assert.Equal("Shop Menu", Scene);
 	}
 
-	// Job 3: expCost x 2^level up to the cap, saved at once; "[Maxed]" past the cap.
+	// An upgrade costs expCost x 2^level up to the cap, saved at once; "[Maxed]" past the cap.
 	[Fact]
-	public void Job3_AnUpgradeCostsDoubleEachLevelUpToTheCapAndIsSavedAtOnce()
+	public void AnUpgradeCostsDoubleEachLevelUpToTheCapAndIsSavedAtOnce()
 	{
 		jerboaSystem.pontuation = 3150;
 		Load("Shop Menu");
@@ -70,7 +70,7 @@ public class MenuAndShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job3_APressBuysOnceAndAButtonSaysWhenItCannotBeAfforded()
+	public void APressBuysOnceAndAButtonSaysWhenItCannotBeAfforded()
 	{
 		jerboaSystem.pontuation = 350;
 		Load("Shop Menu");
@@ -95,7 +95,7 @@ public class MenuAndShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job3_SkinsKeepAFlatPriceWithNoCap()
+	public void SkinsKeepAFlatPriceWithNoCap()
 	{
 		jerboaSystem.pontuation = 3000;
 		Load("Shop Menu");
@@ -106,7 +106,7 @@ public class MenuAndShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job3_TheGUITextureButtonBuysLikewise()
+	public void TheGUITextureButtonBuysLikewise()
 	{
 		jerboaSystem.pontuation = 300;
 		Load("Shop Menu");
@@ -121,9 +121,9 @@ public class MenuAndShopTests : GameTest
 		Assert.Equal("2", Get<GUIText>("range/Value Text").text);
 	}
 
-	// Job 4: exp shown, the skin button once a skin is bought, Ok! through the camera's level loader.
+	// Exp shown, the skin button once a skin is bought, Ok! through the camera's level loader.
 	[Fact]
-	public void Job4_TheHudShowsExpAndOkLoadsItsSceneThreeSecondsLaterWhileTheScreenFades()
+	public void TheHudShowsExpAndOkLoadsItsSceneThreeSecondsLaterWhileTheScreenFades()
 	{
 		jerboaSystem.pontuation = 42;
 		Load("Help scene");

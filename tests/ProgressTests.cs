@@ -24,9 +24,9 @@ public class ProgressTests : GameTest
 		Assert.Equal(300, jerboaSystem.timeBonus, 3);
 	}
 
-	// Job 2: the shop's SkillSaver writes exp and the levels; the menu's SkillLoader reads them.
+	// The shop's SkillSaver writes exp and the levels; the menu's SkillLoader reads them.
 	[Fact]
-	public void Job2_TheShopSavesExpAndEveryLevelThatTheMenuLoadsBackFromTheFile()
+	public void TheShopSavesExpAndEveryLevelThatTheMenuLoadsBackFromTheFile()
 	{
 		jerboaSystem.pontuation = 1234;
 		for (int i = 0; i < keys.Length; i++)
@@ -43,7 +43,7 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
-	public void Job2_TheLoaderHalvesTheEightSkillLevelsOnlyWhenAStoredOneIsAboveFive()
+	public void TheLoaderHalvesTheEightSkillLevelsOnlyWhenAStoredOneIsAboveFive()
 	{
 		File.WriteAllLines(save, new[] { "exp=10", "feeding=5", "speed=4", "tailsize=9", "skins=8" });
 		PlayerPrefs.UseFile(save);

@@ -12,9 +12,9 @@ public class RunTests : GameTest
 			Frames(1);
 	}
 
-	// Job 5: speed and turning come from the levels bought before the run.
+	// Speed and turning come from the levels bought before the run.
 	[Fact]
-	public void Job5_TheJerboaRunsAndTurnsAtTheSpeedsOfItsUpgradesAndLeans()
+	public void TheJerboaRunsAndTurnsAtTheSpeedsOfItsUpgradesAndLeans()
 	{
 		jerboaSystem.speedLv = 2;
 		jerboaSystem.turningLv = 1;
@@ -35,9 +35,9 @@ public class RunTests : GameTest
 		Assert.True(model.GetComponent<Animation>().IsPlaying("idle"));
 	}
 
-	// Job 5: a worm is eaten; the enemy (scale 2) costs damageTaken x 2 and knocks the jerboa up.
+	// A worm is eaten; the enemy (scale 2) costs damageTaken x 2 and knocks the jerboa up.
 	[Fact]
-	public void Job5_AWormIsEatenAndAnEnemyHitCostsDamageScaledByItsSize()
+	public void AWormIsEatenAndAnEnemyHitCostsDamageScaledByItsSize()
 	{
 		Load("Jerboa Main scene");
 		jerboaSystem.gaugeFill = 90;
@@ -63,7 +63,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job6_EachStepEarnsExpFromTheTimeBonusAndDrainsTheGaugeWithinZeroAndAHundred()
+	public void EachStepEarnsExpFromTheTimeBonusAndDrainsTheGaugeWithinZeroAndAHundred()
 	{
 		jerboaSystem.timeBonusLv = 1;
 		Load("Jerboa Main scene");
@@ -84,9 +84,9 @@ public class RunTests : GameTest
 		Assert.True(jerboaSystem.gameOver);
 	}
 
-	// Job 6: the music swaps once, the camera zooms and fades, the end panel fades in; Retry.
+	// The music swaps once, the camera zooms and fades, the end panel fades in; Retry.
 	[Fact]
-	public void Job6_AtZeroTheRunEndsOnceAndTheEndPanelFadesInAndRetries()
+	public void AtZeroTheRunEndsOnceAndTheEndPanelFadesInAndRetries()
 	{
 		Load("Jerboa Main scene");
 		jerboaSystem.gaugeFill = 0.01f;
@@ -110,7 +110,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job7_TheTailIsScaledByItsLevelAndJointedToItsTargets()
+	public void TheTailIsScaledByItsLevelAndJointedToItsTargets()
 	{
 		jerboaSystem.tailSizeLv = 2;
 		Load("Jerboa Main scene");
@@ -124,10 +124,10 @@ public class RunTests : GameTest
 		Assert.Equal(-0.3f, Jerboa.rigidbody.centerOfMass.z, 3);
 	}
 
-	// Job 8: the camera follows, the arrow and the marker turn to their worms, the zone switches the
+	// The camera follows, the arrow and the marker turn to their worms, the zone switches the
 	// top camera and the obstacles are see-through while the jerboa is in them.
 	[Fact]
-	public void Job8_TheCameraAndMarkersFollowAndTheTriggersSwitchWhileEntered()
+	public void TheCameraAndMarkersFollowAndTheTriggersSwitchWhileEntered()
 	{
 		Load("Jerboa Main scene");
 		Assert.True(Screen.lockCursor);
@@ -162,7 +162,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job9_TheMenuJerboaRunsAtItsSpeedAndRaisesDustOnItsAnimationEvent()
+	public void TheMenuJerboaRunsAtItsSpeedAndRaisesDustOnItsAnimationEvent()
 	{
 		Load("Main Menu");
 		Animation animation = Get<Animation>("Menu Jerboa/Model");
@@ -173,7 +173,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_TheWalkerFallsWalksWithTheAxesAndJumpsWhenGrounded()
+	public void TheWalkerFallsWalksWithTheAxesAndJumpsWhenGrounded()
 	{
 		Load("Jerboa Main scene");
 		Transform walker = GameObject.Find("Walker").transform;
